@@ -1,0 +1,6 @@
+public class GameData {
+
+	public GameData ()
+	{
+	}
+}

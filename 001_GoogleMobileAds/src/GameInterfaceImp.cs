@@ -1,0 +1,42 @@
+/*
+ * Applies a reward according to the pending free offer in GameMgr.freeType and the active scene.
+ */
+using UnityEngine.SceneManagement;
+
+public class GameInterfaceImp : GameInterface
+{
+    /// <summary>
+    /// For the life offer the coins argument is ignored. Outside the Garage it closes the over
+    /// panel and continues the run.
+    /// </summary>
+    public override void AddCoins(int coins)
+    {
+        if (GameMgr.Instance.freeType == Free.FreeLife)
+        {
+            if (SceneManager.GetActiveScene().name != "Garage")
+            {
+                ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel();
+                GameMgr.Instance.CotinueGame();
+            }
+        }
+        else if (GameMgr.Instance.freeType == Free.FreeGold)
+        {
+            // In the Garage the gold offer adds the coins and shows a tip naming the amount.
+            if (SceneManager.GetActiveScene().name == "Garage")
+            {
+                PlayerManager.Instance.player.Coins += coins;
+                ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + coins + " Coins.");
+            }
+        }
+
+        // This second check covers the gold offer outside the Garage, where coins are added with
+        // no tip. Between the two blocks, gold is credited once in any scene.
+        if (GameMgr.Instance.freeType == Free.FreeGold)
+        {
+            if (SceneManager.GetActiveScene().name != "Garage")
+            {
+                PlayerManager.Instance.player.Coins += coins;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Gender values that can be given to the ads library, including Unknown.
+ */
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        Unknown,
+        Male,
+        Female
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Native ad kinds; only custom templates are listed.
+ */
+namespace GoogleMobileAds.Api
+{
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}

@@ -1,0 +1,42 @@
+/*
+ * Handles taps on the result panel. Restart and next level go to GameMgr, and the store, rating
+ * and share requests go to GameManager. Unlike the menu and pause panels, it plays no click sound.
+ */
+using UnityEngine;
+using ChartboostSDK;
+
+public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
+{
+    protected override void Execute(ViewEvent ve, object o)
+    {
+        switch (ve)
+        {
+            case ViewEvent.Restart:
+                // The loading indicator is turned on before the restart begins, so it is visible
+                // while ReStartGame runs.
+                ViewComponent.load.gameObject.SetActive(true);
+                GameMgr.Instance.ReStartGame();
+
+                break;
+            case ViewEvent.Next:
+                GameMgr.Instance.NextLevel();
+                break;
+            case ViewEvent.Rank:
+                // Fixed arguments are used here instead of the current map's id and max level.
+                GameManager.ShowLeaderboardsRequested(0,1);
+                break;
+            case ViewEvent.Achievement:
+                GameManager.ShowAchievementsRequested(0);
+                break;
+            case ViewEvent.Game1:
+                GameManager.OpenDownload("com.counter.terror.sniper.shoot.ctss");
+                break;
+            case ViewEvent.Rate:
+                GameManager.RateGame();
+                break;
+            case ViewEvent.Share:
+                GameManager.ShareOther();
+                break;
+        }
+    }
+}
