@@ -19,9 +19,9 @@ public class GameInterfaceImp : GameInterface
                 GameMgr.Instance.CotinueGame();
             }
         }
-        else if (GameMgr.Instance.freeType == Free.FreeGold)
+        else if (GameMgr.Instance.freeType == Free.FreeCoins)
         {
-            // In the Garage the gold offer adds the coins and shows a tip naming the amount.
+            // In the Garage the coins offer adds the coins and shows a tip naming the amount.
             if (SceneManager.GetActiveScene().name == "Garage")
             {
                 PlayerManager.Instance.player.Coins += coins;
@@ -29,9 +29,9 @@ public class GameInterfaceImp : GameInterface
             }
         }
 
-        // This second check covers the gold offer outside the Garage, where coins are added with
-        // no tip. Between the two blocks, gold is credited once in any scene.
-        if (GameMgr.Instance.freeType == Free.FreeGold)
+        // This second check covers the coins offer outside the Garage, where coins are added with
+        // no tip. Between the two blocks, coins are credited once in any scene.
+        if (GameMgr.Instance.freeType == Free.FreeCoins)
         {
             if (SceneManager.GetActiveScene().name != "Garage")
             {
