@@ -293,7 +293,7 @@ public class PlayerMarble : MonoBehaviour
 			this.cameraManager.SetCheckpoint(component.newCamX, component.newCamY);
 			if (this.canMove)
 			{
-				this.guiManager.DrawCheckpoint();
+				base.StartCoroutine(this.guiManager.DrawCheckpoint());
 			}
 			this.hasCheckpoint = true;
 		}
