@@ -2,14 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 
-public enum PowerUpState {
-	speed,
-	jump,
-	antiRecoil,
-	bouncer,
-	none
-};
-
 [Serializable]
 public class PlayerManager : MonoBehaviour {
 	
