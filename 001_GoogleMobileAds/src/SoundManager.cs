@@ -1,0 +1,53 @@
+/*
+ * Plays the game's music and sound effects by clip name (MusicName's names). It lives on the
+ * persistent GameContext object, after GameContext, so SetManager exists when it wakes. Both of
+ * its sources join SetManager's list, so the mute flag reaches them.
+ */
+using UnityEngine;
+
+public class SoundManager : SingleMono<SoundManager>
+{
+    public AudioSource musicAudioCSource;
+
+    AudioSource effectAudioSource;
+
+    protected override void Awake()
+    {
+        // Like GameContext, a second copy in a reloaded menu scene leaves the first instance in
+        // place.
+        if (Instance)
+            return;
+        base.Awake();
+
+        musicAudioCSource = gameObject.AddComponent<AudioSource>();
+        musicAudioCSource.loop = true;
+        musicAudioCSource.volume = SetManager.Instance.BGMVolume;
+        effectAudioSource = gameObject.AddComponent<AudioSource>();
+
+        SetManager.Instance.audioList.Add(musicAudioCSource);
+        SetManager.Instance.audioList.Add(effectAudioSource);
+        musicAudioCSource.mute = SetManager.Instance.SoundMute;
+        effectAudioSource.mute = SetManager.Instance.SoundMute;
+
+        PlayBGM(MusicName.BGMMenu);
+    }
+
+    public void PlayAudio(string name)
+    {
+        effectAudioSource.PlayOneShot(Resources.Load<AudioClip>(name));
+    }
+
+    public void PlayBGM(string name)
+    {
+        musicAudioCSource.clip = Resources.Load<AudioClip>(name);
+        musicAudioCSource.Play();
+    }
+
+    /// <summary>
+    /// Plays the current music again, as after the mute flag was flipped.
+    /// </summary>
+    public void PlayBGM()
+    {
+        musicAudioCSource.Play();
+    }
+}
