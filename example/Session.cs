@@ -153,10 +153,16 @@ public static class Session
 
     static readonly FieldInfo viewObject = typeof(ViewMono).GetField("ViewObject", BindingFlags.NonPublic | BindingFlags.Instance);
 
-    // One panel: its texts and buttons that are active; "(off)" marks a button that is not interactable.
+    // One panel: its texts, buttons and sliders that are active; "(off)" marks a button that is not
+    // interactable.
     static void ShowPanel(string title, GameObject panel)
     {
         StringBuilder texts = new StringBuilder(), buttons = new StringBuilder();
+        foreach (Slider s in panel.GetComponentsInChildren<Slider>(true))
+        {
+            if (s.gameObject.activeInHierarchy)
+                buttons.Append(" " + s.name + "=" + s.value.ToString("0.00", CultureInfo.InvariantCulture));
+        }
         foreach (Text t in panel.GetComponentsInChildren<Text>(true))
         {
             if (t.gameObject.activeInHierarchy)

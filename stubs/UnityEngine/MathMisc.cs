@@ -102,7 +102,7 @@ namespace UnityEngine
 
         public static Color black { get { return new Color(0f, 0f, 0f); } }
 
-        public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f); } }
+        public static Color yellow { get { return new Color(1f, 1f, 0f); } }
 
         /// <summary>From a to b by t, t clamped to [0, 1].</summary>
         public static Color Lerp(Color a, Color b, float t)
