@@ -16,23 +16,10 @@ namespace UnityEngine
 
         public float volume = 1f;
 
-        bool playing;
-
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public void Play()
         {
-            playing = (object)clip != null;
-            if (playing && !mute)
+            if ((object)clip != null && !mute)
                 Debug.Log((loop ? "[music] " : "[sound] ") + clip.name);
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
 
         public void PlayOneShot(AudioClip clip)

@@ -297,11 +297,6 @@ namespace UnityEngine
                     Host.Call(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return on && !dead && go.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour

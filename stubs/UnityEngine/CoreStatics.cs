@@ -25,8 +25,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, bool> buttons = new Dictionary<string, bool>();
 
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-
         public static Vector3 acceleration { get; set; }
 
         public static void SetButton(string name, bool held)
@@ -34,25 +32,20 @@ namespace UnityEngine
             buttons[name] = held;
         }
 
-        public static void SetAxis(string name, float value)
-        {
-            axes[name] = value;
-        }
-
         public static bool GetButton(string buttonName)
         {
             return buttons.TryGetValue(buttonName, out bool held) && held;
         }
 
+        /// <summary>The session has no axis device, so every axis rests at 0.</summary>
         public static float GetAxis(string axisName)
         {
-            return axes.TryGetValue(axisName, out float value) ? value : 0f;
+            return 0f;
         }
 
         internal static void Reset()
         {
             buttons.Clear();
-            axes.Clear();
             acceleration = default(Vector3);
         }
     }
@@ -107,11 +100,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Host.Print(message == null ? "Null" : message.ToString());
-        }
-
-        public static void LogWarning(object message)
-        {
-            Host.Print("[warning] " + message);
         }
 
         public static void LogError(object message)

@@ -15,10 +15,8 @@
 //   run, are not in Objects, survive scene loads; Instantiate gives live copies. Build a prefab
 //   inside a scene builder (Awake waits there), or mark its root first and put each child under it
 //   before adding the child's components.
-// - Taps and drags: button.OnPointerClick(new PointerEventData()) (acts only when the button is
-//   active, enabled and interactable), handler.OnPointerDown/OnDrag/OnPointerUp(new
-//   PointerEventData { position = ... }); PointerEventData has a parameterless constructor and the
-//   engine's PointerEventData(EventSystem) (null will do).
+// - Taps and drags: button.onClick.Invoke(), handler.OnPointerDown/OnDrag/OnPointerUp(new
+//   PointerEventData { position = ... }).
 // - Lines: Debug.Log and every stand-in's line go to Host.Out through one log that collapses
 //   repeated lines; call Host.FlushLog() before writing to Host.Out yourself.
 // - Exceptions thrown by a script's message, coroutine or Invoke are printed as "[error] ..." and

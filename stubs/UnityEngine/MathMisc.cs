@@ -137,25 +137,15 @@ namespace UnityEngine
 
         public float value;
 
-        public float inTangent;
-
-        public float outTangent;
-
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f)
-        {
-        }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
+        public Keyframe(float time, float value)
         {
             this.time = time;
             this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
         }
     }
 
-    /// <summary>A curve through keys, each with its slopes in and out (cubic Hermite between two
-    /// keys); before the first key and after the last it holds their values; with no keys it is 0.</summary>
+    /// <summary>A curve through keys, flat at each key and eased between two; before the first key
+    /// and after the last it holds their values; with no keys it is 0.</summary>
     public class AnimationCurve
     {
         Keyframe[] keyframes;
@@ -164,12 +154,6 @@ namespace UnityEngine
         {
             keyframes = (Keyframe[])keys.Clone();
             Array.Sort(keyframes, (p, q) => p.time.CompareTo(q.time));
-        }
-
-        /// <summary>Starts and ends flat.</summary>
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
 
         public float Evaluate(float time)
@@ -188,9 +172,8 @@ namespace UnityEngine
             float dt = k1.time - k0.time;
             if (dt <= 0f)
                 return k1.value;
-            float s = (time - k0.time) / dt, s2 = s * s, s3 = s2 * s;
-            return (2f * s3 - 3f * s2 + 1f) * k0.value + (s3 - 2f * s2 + s) * k0.outTangent * dt
-                + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * k1.inTangent * dt;
+            float s = (time - k0.time) / dt;
+            return k0.value + (k1.value - k0.value) * s * s * (3f - 2f * s);
         }
     }
 

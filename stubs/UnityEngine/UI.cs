@@ -25,11 +25,6 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            calls.Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in calls.ToArray())
@@ -44,11 +39,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls.Remove(call);
         }
 
         public void Invoke(T0 arg0)
@@ -80,27 +70,9 @@ namespace UnityEngine.EventSystems
         void OnDrag(PointerEventData eventData);
     }
 
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
-    /// <summary>The scene's event system; the host calls the handlers itself.</summary>
-    public class EventSystem : MonoBehaviour
-    {
-    }
-
     /// <summary>A pointer event in screen pixels.</summary>
     public class PointerEventData
     {
-        public PointerEventData()
-        {
-        }
-
-        public PointerEventData(EventSystem eventSystem)
-        {
-        }
-
         public Vector2 position { get; set; }
     }
 }
@@ -152,20 +124,13 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent
         {
         }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        /// <summary>A tap: raises onClick when the button is active, enabled and interactable.</summary>
-        public void OnPointerClick(PointerEventData eventData)
-        {
-            if (isActiveAndEnabled && interactable)
-                onClick.Invoke();
-        }
     }
 
     public class Slider : Selectable
