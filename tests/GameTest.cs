@@ -42,6 +42,13 @@ public abstract class GameTest : IDisposable
         return output.ToString();
     }
 
+    /// <summary>Runs frames for that much game time, outside a session.</summary>
+    protected static void Wait(float seconds)
+    {
+        for (int i = 0; i < seconds * 60; i++)
+            Host.Frame();
+    }
+
     /// <summary>Menu to the map screen.</summary>
     protected const string ToMaps = "tap btnPlay\nwait 0.5";
 

@@ -70,12 +70,6 @@ public class RuleTests : GameTest
         Assert.False(listed.mute);
     }
 
-    static void Wait(float seconds)
-    {
-        for (int i = 0; i < seconds * 60; i++)
-            Host.Frame();
-    }
-
     [Fact]
     public void ClockShowsMinutesAndSecondsAndStopsAtZero()
     {

@@ -5,12 +5,6 @@ using Xunit;
 
 public class SecondPartTests : GameTest
 {
-    static void Wait(float seconds)
-    {
-        for (int i = 0; i < seconds * 60; i++)
-            Host.Frame();
-    }
-
     [Fact]
     public void EarlierLiftStartsASecondAfterContactAndHaltsForGoodAtAStopPointer()
     {
