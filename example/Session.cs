@@ -1,5 +1,6 @@
 // The session driver: the stand-in's device. Reads commands (tap, tilt, hold, release, drag, slide,
-// wait, show, where) one a line, echoes each and runs it against the game; see DESIGN.md "The session".
+// wait, show, where) one a line, echoes each and runs it against the game; see the README's
+// session table.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
