@@ -15,7 +15,7 @@ public static partial class Scenes
 
         Transform p;
         View<MenuView>(true, out p);
-        Btns(p, "btnPlay btnSet btnMore btnRate btnShare btnExit");
+        Btns(p, "btnPlay btnSet btnMore btnRate btnShare btnExit btnGame1");
         Transform menuPanel = p;
 
         MapView map = View<MapView>(false, out p);

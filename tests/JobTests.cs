@@ -98,6 +98,7 @@ public class JobTests : GameTest
         Assert.True(at[2].x > 0.2f, at[2].ToString());
         Assert.All(at, p => Assert.Equal(0.07f, p.y));
     }
+        Assert.Matches("GameInfoView:\n    texts:.* \"0\\.4\" \"-0\\.3\" \"-0\\.6\"\n", Shown(output, 0));
 
     [Fact]
     public void JumpLiftsTheMarbleOnlyFromTheGround()
