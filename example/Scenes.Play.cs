@@ -42,6 +42,10 @@ public static partial class Scenes
             Txt(n, p, "0", -500, 300);
         foreach (string n in "imgTimeBg imgTime imgHighSpeed".Split(' '))
             Img(n, p, -500, 300);
+        Test readout = p.gameObject.AddComponent<Test>();
+        readout.x = Txt("accelX", p, "", 500, -200);
+        readout.y = Txt("accelY", p, "", 500, -250);
+        readout.z = Txt("accelZ", p, "", 500, -300);
         PauseView pause = View<PauseView>(false, out p);
         Btns(p, "btnResume btnRestart btnMenu btnSound btnTG btnLevel btnRank btnGetFreeCoins");
         pause.load = LoadPanel(p);

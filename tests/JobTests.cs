@@ -93,12 +93,13 @@ public class JobTests : GameTest
     [Fact]
     public void TiltRollsTheMarbleForwardThenRight()
     {
-        Vector3[] at = Places(Run(Play(0, 1), "where Marble\ntilt 0 -0.3\nwait 1\nwhere Marble\ntilt 0.4 -0.8\nwait 0.5\nwhere Marble"));
+        string output = Run(Play(0, 1), "where Marble\ntilt 0 -0.3\nwait 1\nwhere Marble\ntilt 0.4 -0.8\nwait 0.5\nwhere Marble\ntilt 0.4 -0.3\nwait 0.1\nshow");
+        Vector3[] at = Places(output);
         Assert.True(at[1].z - at[0].z > 1f && at[1].x == 0f, at[1].ToString());
         Assert.True(at[2].x > 0.2f, at[2].ToString());
         Assert.All(at, p => Assert.Equal(0.07f, p.y));
-    }
         Assert.Matches("GameInfoView:\n    texts:.* \"0\\.4\" \"-0\\.3\" \"-0\\.6\"\n", Shown(output, 0));
+    }
 
     [Fact]
     public void JumpLiftsTheMarbleOnlyFromTheGround()
@@ -246,8 +247,9 @@ public class JobTests : GameTest
     [Fact]
     public void RateAndShareReachThePlugIn()
     {
-        InOrder(Run("tap btnRate\ntap btnShare", ToMaps, "tap btnShare"),
-            "> tap btnRate\n[plugin] RateGame\n[sound] click|> tap btnShare\n[plugin] ShareOther\n[sound] click|> tap btnShare\n[plugin] ShareOther");
+        InOrder(Run("tap btnRate\ntap btnShare\ntap btnGame1", ToMaps, "tap btnShare"),
+            "> tap btnRate\n[plugin] RateGame\n[sound] click|> tap btnShare\n[plugin] ShareOther\n[sound] click|" +
+            "> tap btnGame1\n[plugin] OpenDownload com.counter.terror.sniper.shoot.ctss\n[sound] click|> tap btnShare\n[plugin] ShareOther");
     }
 
     [Fact]
