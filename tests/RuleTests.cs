@@ -109,7 +109,7 @@ public class RuleTests : GameTest
         Wait(0.5f);
         Vector3 going = lift.transform.position;
         Assert.True(going.y < -0.3f && going.x == 0f && going.z == 0f, going.ToString());
-        Wait(1f);
+        Wait(0.8f);
         Vector3 stopped = lift.transform.position;
         Wait(0.3f);
         Assert.Equal(stopped, lift.transform.position);

@@ -24,6 +24,8 @@ public class SecondPartTests : GameTest
         Wait(0.7f);
         float z = lift.transform.position.z;
         Assert.True(z > 0.1f && z < 0.6f, z.ToString());
+        Wait(0.1f);
+        Assert.Equal(z + 0.15f, lift.transform.position.z, 3);
         Wait(1f);
         Vector3 halted = lift.transform.position;
         manager.StartCoroutine(manager.Contact());

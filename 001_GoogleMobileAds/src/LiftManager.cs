@@ -82,7 +82,7 @@ public class LiftManager : MonoBehaviour
 		{
 			this.dir *= -1f;
 		}
-		this.dir *= Time.deltaTime;
+		this.dir *= Time.fixedDeltaTime;
 		this.dir *= this.speed;
 		if (!this.startOnContact || (this.startOnContact && this.hasMarble))
 		{

@@ -1,6 +1,6 @@
 /*
  * Moves a lift by a fixed step every physics tick along a single axis, using the step vector that
- * CalculateDirection builds from axis, sign, speed and frame time. With startOnContact set, it
+ * CalculateDirection builds from axis, sign, speed and physics tick. With startOnContact set, it
  * waits for LiftTriggerer to report the player and starts a second later. Marker triggers stop the
  * lift, may turn it onto a new axis or sign, and then either pause for a set time or halt it.
  * Reset restores the starting position and settings.
@@ -68,9 +68,9 @@ public class LiftManager : MonoBehaviour {
 		if(startingDirection==StartDirection.negative)
 			dir*=-1;
 		
-		// The step is scaled by the frame time at the moment of calculation, and later ticks reuse
-		// that value; for example, speed 1.5 with a 0.02 s frame gives 0.03 units per FixedUpdate.
-		dir *= Time.deltaTime;
+		// The step is scaled by the physics tick, so the lift moves speed units a second; for
+		// example, speed 1.5 with a 0.02 s tick gives 0.03 units per FixedUpdate.
+		dir *= Time.fixedDeltaTime;
 		dir *= speed;
 		
 		if(startOnContact==false||(startOnContact==true&&hasMarble==true))
