@@ -118,6 +118,29 @@ public class RuleTests : GameTest
         Assert.True(turned.z > 0.5f && turned.y == stopped.y && turned.x == 0f, turned.ToString());
     }
 
+    [Fact]
+    public void LiftCarriesAPlayerWithoutAParentAtItsSpeedThenLetsItGo()
+    {
+        Host.Reset();
+        GameObject lift = new GameObject("Lift", typeof(BoxCollider));
+        LiftManager manager = lift.AddComponent<LiftManager>();
+        manager.startingAxis = LiftManager.StartAxis.y;
+        GameObject rider = new GameObject("LiftTriggerer", typeof(BoxCollider));
+        rider.transform.parent = lift.transform;
+        rider.GetComponent<BoxCollider>().isTrigger = true;
+        rider.AddComponent<LiftTriggerer>().parent = manager;
+        GameObject player = new GameObject("Marble", typeof(SphereCollider));
+        player.tag = "Player";
+        Wait(1.5f);
+        Assert.Same(lift.transform, player.transform.parent);
+        float y = lift.transform.position.y;
+        Wait(1f);
+        Assert.InRange(lift.transform.position.y - y, 1.45f, 1.55f);
+        player.transform.position = new Vector3(5f, 0f, 0f);
+        Wait(0.1f);
+        Assert.Null(player.transform.parent);
+    }
+
     [Theory]
     [InlineData(0, 40f)]
     [InlineData(2, 40f)]

@@ -4,13 +4,13 @@ public class LiftTriggerer : MonoBehaviour
 {
 	public LiftManager parent;
 
-	private GameObject oldParent;
+	private Transform oldParent;
 
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.tag == "Player")
 		{
-			this.oldParent = other.transform.parent.gameObject;
+			this.oldParent = other.transform.parent;
 			other.transform.parent = this.parent.transform;
 			this.parent.Contact();
 		}
@@ -20,7 +20,7 @@ public class LiftTriggerer : MonoBehaviour
 	{
 		if (other.tag == "Player")
 		{
-			other.transform.parent = this.oldParent.transform;
+			other.transform.parent = this.oldParent;
 			this.parent.LostContact();
 		}
 	}

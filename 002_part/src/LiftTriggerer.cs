@@ -9,11 +9,11 @@ public class LiftTriggerer : MonoBehaviour {
 	
 	public LiftManager parent;
 	
-	private GameObject oldParent;
+	private Transform oldParent;
 	
 	public void OnTriggerEnter (Collider other){
 		if(other.tag=="Player"){
-			oldParent = other.transform.parent.gameObject;
+			oldParent = other.transform.parent;
 			other.transform.parent = parent.transform;
 			StartCoroutine(parent.Contact());
 		}
@@ -21,7 +21,7 @@ public class LiftTriggerer : MonoBehaviour {
 	
 	public void OnTriggerExit (Collider other){
 		if(other.tag=="Player"){
-			other.transform.parent = oldParent.transform;
+			other.transform.parent = oldParent;
 			parent.LostContact();
 		}
 	}
