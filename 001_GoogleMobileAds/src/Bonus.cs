@@ -72,7 +72,7 @@ public class Bonus : MonoBehaviour {
 					rct.localScale=tempScale;
 				}
 				timer=0;
-				yield return 1.5f;
+				yield return new WaitForSeconds(1.5f);
 				while(timer<=0.5f){
 						yield return 1;
 						timer+=Time.deltaTime;
