@@ -54,7 +54,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView> {
             case ViewEvent.Share:
                 GameManager.ShareOther();
                 SoundManager.Instance.PlayAudio("click");
-                break;
+                return;
         }
         SoundManager.Instance.PlayAudio("click");
     }
