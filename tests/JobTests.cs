@@ -210,7 +210,7 @@ public class JobTests : GameTest
     public void OverPanelLinksReachThePlugIn()
     {
         InOrder(Run(Play(0, 2), "tilt 0 -0.3\nwait 3\ntap btnRank\ntap btnLevel\ntap btnTG\ntap btnRate\ntap btnShare\ntap btnMenu"),
-            "[plugin] GameOver|ShowLeaderboards map 0 level 1|ShowAchievements map 0|OpenDownload com.counter.terror.sniper.shoot.ctss|RateGame|ShareOther|[scene] Menu");
+            "[plugin] GameOver|ShowLeaderboards map 0 level 2|ShowAchievements map 0|OpenDownload com.counter.terror.sniper.shoot.ctss|RateGame|ShareOther|[scene] Menu");
     }
 
     [Fact]

@@ -22,11 +22,10 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
                 GameMgr.Instance.NextLevel();
                 break;
             case ViewEvent.Rank:
-                // Fixed arguments are used here instead of the current map's id and max level.
-                GameManager.ShowLeaderboardsRequested(0,1);
+                GameManager.ShowLeaderboardsRequested(MapManager.Instance.currentMap.Id, MapManager.Instance.currentMap.MaxLevel);
                 break;
             case ViewEvent.Achievement:
-                GameManager.ShowAchievementsRequested(0);
+                GameManager.ShowAchievementsRequested(MapManager.Instance.currentMap.Id);
                 break;
             case ViewEvent.Game1:
                 GameManager.OpenDownload("com.counter.terror.sniper.shoot.ctss");
