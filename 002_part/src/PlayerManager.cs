@@ -191,6 +191,7 @@ public class PlayerManager : MonoBehaviour {
 		Vector3 jumpVelocity = GetComponent<Rigidbody>().velocity;
 		jumpVelocity.y = jumpDistY;
 		GetComponent<Rigidbody>().velocity = jumpVelocity;
+		camForward = Vector3.Normalize(new Vector3(Camera.main.transform.forward.x, 0, Camera.main.transform.forward.z));
 		GetComponent<Rigidbody>().AddForce(camForward * curSpeed * jumpDistX);
 	}
 	
