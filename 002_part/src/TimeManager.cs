@@ -3,7 +3,8 @@
  * guiManager.timeToDisplay every frame while counting. Calibrate must run first: it records the
  * starting budget and the initial string that Restart shows again. StartCounting fixes an end
  * time, Update derives the remaining seconds from it plus the total paused time, and
- * PauseCounting/ContinueCounting add to that paused time so the clock resumes where it stopped.
+ * PauseCounting/ContinueCounting add to that paused time so the clock resumes where it stopped;
+ * pauses may overlap, and the clock resumes when the last of them ends.
  * Counting stops by itself once the value reaches zero.
  */
 using UnityEngine;
@@ -29,6 +30,7 @@ public class TimeManager : MonoBehaviour
 	
 	private float pauseStartTime;
 	private float pauseTime;
+	private int pauseCount;
 	
 	private int startingGameTime;
 	
@@ -105,9 +107,12 @@ public class TimeManager : MonoBehaviour
 	}
 	public void PauseCounting(){
 		canCount=false;
-		pauseStartTime=Time.time;
+		if(pauseCount++==0)
+			pauseStartTime=Time.time;
 	}
 	public void ContinueCounting(){
+		if(--pauseCount>0)
+			return;
 		pauseTime+=Time.time-pauseStartTime;
 		canCount=true;
 	}
