@@ -28,6 +28,8 @@ public class TimeManager : MonoBehaviour
 
 	private float pauseTime;
 
+	private int pauseCount;
+
 	private int startingGameTime;
 
 	public void Calibrate()
@@ -118,11 +120,18 @@ public class TimeManager : MonoBehaviour
 	public void PauseCounting()
 	{
 		this.canCount = false;
-		this.pauseStartTime = Time.time;
+		if (this.pauseCount++ == 0)
+		{
+			this.pauseStartTime = Time.time;
+		}
 	}
 
 	public void ContinueCounting()
 	{
+		if (--this.pauseCount > 0)
+		{
+			return;
+		}
 		this.pauseTime += Time.time - this.pauseStartTime;
 		this.canCount = true;
 	}
