@@ -50,7 +50,7 @@ public class CombineChildren : MonoBehaviour
 				{
 					base.gameObject.AddComponent(typeof(MeshFilter));
 				}
-				if (!(bool)base.GetComponent("MeshRenderer"))
+				if (!base.GetComponent("MeshRenderer"))
 				{
 					base.gameObject.AddComponent<MeshRenderer>();
 				}

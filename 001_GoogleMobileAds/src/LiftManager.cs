@@ -164,7 +164,7 @@ public class LiftManager : MonoBehaviour
 		}
 		if (pointer.stopMove && pointer.stopAmmount != 0)
 		{
-			yield return new WaitForSeconds((float)pointer.stopAmmount);
+			yield return new WaitForSeconds(pointer.stopAmmount);
 		}
 		else if (pointer.stopMove && pointer.stopAmmount == 0)
 		{

@@ -198,7 +198,7 @@ public class PlayerMarble : MonoBehaviour
 			SoundManager.Instance.PlayAudio("Marble Jump");
 			this.rig.velocity = new Vector3(this.rig.velocity.x, this.jumpDistY, this.rig.velocity.z);
 			this.camForward = Vector3.Normalize(new Vector3(Camera.main.transform.forward.x, 0f, Camera.main.transform.forward.z));
-			this.rig.AddForce(this.camForward * this.curSpeed * (float)this.jumpDistX);
+			this.rig.AddForce(this.camForward * this.curSpeed * this.jumpDistX);
 		}
 	}
 

@@ -35,7 +35,7 @@ public class TimeManager : MonoBehaviour
 	public void Calibrate()
 	{
 		this.startingGameTime = this.gameTime;
-		float num = (float)this.gameTime;
+		float num = this.gameTime;
 		this.minutes = 0;
 		this.seconds = 0;
 		while (num >= 60f)
@@ -69,7 +69,7 @@ public class TimeManager : MonoBehaviour
 		if (this.canCount)
 		{
 			this.gameTime = Mathf.RoundToInt(this.startTime - Time.time + this.pauseTime);
-			float num = (float)this.gameTime;
+			float num = this.gameTime;
 			this.minutes = 0;
 			this.seconds = 0;
 			while (num >= 60f)
@@ -113,7 +113,7 @@ public class TimeManager : MonoBehaviour
 
 	public void StartCounting()
 	{
-		this.startTime = (float)this.gameTime + Time.time;
+		this.startTime = this.gameTime + Time.time;
 		this.canCount = true;
 	}
 

@@ -32,8 +32,8 @@ public class MenuManager : MonoBehaviour
 
 	public void OnGUI()
 	{
-		scale.x = (float) Screen.width / originalWidth;
-		scale.y = (float) Screen.height / originalHeight;
+		scale.x = Screen.width / originalWidth;
+		scale.y = Screen.height / originalHeight;
 		scale.z = 1f;
 		Matrix4x4 matrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
