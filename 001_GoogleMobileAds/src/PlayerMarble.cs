@@ -116,15 +116,13 @@ public class PlayerMarble : MonoBehaviour
 			{
 				this.dir.x = (Input.acceleration.y + 0.8f) * this.accRate * Time.deltaTime;
 				this.dir.z = Input.acceleration.x * this.accRate * Time.deltaTime;
-				Rigidbody groundBody = this.rig;
-				groundBody.velocity += Camera.main.transform.right * this.dir.z + new Vector3(Camera.main.transform.forward.x, 0f, Camera.main.transform.forward.z) * this.dir.x;
+				this.rig.velocity += Camera.main.transform.right * this.dir.z + new Vector3(Camera.main.transform.forward.x, 0f, Camera.main.transform.forward.z) * this.dir.x;
 			}
 			else
 			{
 				this.dir.x = (Input.acceleration.y + 0.8f) * this.flySpeed * Time.deltaTime;
 				this.dir.z = Input.acceleration.x * this.flySpeed * Time.deltaTime;
-				Rigidbody airBody = this.rig;
-				airBody.velocity += Camera.main.transform.right * this.dir.z + new Vector3(Camera.main.transform.forward.x, 0f, Camera.main.transform.forward.z) * this.dir.x;
+				this.rig.velocity += Camera.main.transform.right * this.dir.z + new Vector3(Camera.main.transform.forward.x, 0f, Camera.main.transform.forward.z) * this.dir.x;
 			}
 			if (Input.GetButton("Jump") && this.canJump)
 			{
