@@ -222,7 +222,7 @@ public class JobTests : GameTest
         Assert.Contains("> tap btnRate\n[plugin] RateGame\n> tap btnSound\n[music] BGM0\n", output);
         Assert.DoesNotContain("SetView", Shown(output, 2));
         Assert.Equal(0.3f, SetManager.Instance.BGMVolume);
-        Assert.Equal(0.3f, SoundManager.Instance.musicAudioCSource.volume);
+        Assert.Equal(0.3f, SoundManager.Instance.musicAudioSource.volume);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class GameContext : MonoBehaviour
 {
-    public static GameContext Instacne;
+    public static GameContext Instance;
 
     public GameObject PlayerPrefab; 
 
@@ -18,12 +18,12 @@ public class GameContext : MonoBehaviour
  
         // A second copy, such as one in a reloaded scene, destroys itself before touching any
         // manager.
-        if (Instacne)
+        if (Instance)
         {
             Destroy(gameObject);
             return;
         }
-        Instacne = this;
+        Instance = this;
 
         GameManager.SetPackage("com.balance.doing");
   

@@ -16,7 +16,7 @@ public class GameInterfaceImp : GameInterface
             if (SceneManager.GetActiveScene().name != "Garage")
             {
                 ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel();
-                GameMgr.Instance.CotinueGame();
+                GameMgr.Instance.ContinueGame();
             }
         }
         else if (GameMgr.Instance.freeType == Free.FreeCoins)

@@ -116,7 +116,7 @@ public class GameMgr
 
         var rotation = info.SpwanPlayPos.rotation;
          
-        GameObject go = GameObject.Instantiate(GameContext.Instacne.PlayerPrefab, pos, rotation) as GameObject;
+        GameObject go = GameObject.Instantiate(GameContext.Instance.PlayerPrefab, pos, rotation) as GameObject;
           
         // FindChild needs children named exactly Marble and Camera directly under the prefab root.
         playerMarble = go.transform.FindChild("Marble").GetComponent<PlayerMarble>();
@@ -226,7 +226,7 @@ public class GameMgr
     {
     }
 
-	public void CotinueGame()
+	public void ContinueGame()
 	{ 
 	}
 

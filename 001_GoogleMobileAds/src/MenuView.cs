@@ -106,14 +106,14 @@ public class MenuView : ViewMono
     {
         float time = 0.3f;
         float width =Screen.width / 2;
-        float hight = Screen.height / 2;
+        float height = Screen.height / 2;
         yield return new WaitForSeconds(0.2f);
         UIAnimation.Instance.TransfromPosition(btnExitRct, btnExitPos + new Vector3(-width, 0f, 0f), btnExitPos, time);
         UIAnimation.Instance.TransfromPosition(btnMoreRct, btnMorePos + new Vector3(-width, 0f, 0f), btnMorePos,time);
         UIAnimation.Instance.TransfromPosition(btnShareRct, btnSharePos + new Vector3(-width, 0f, 0f), btnSharePos,time);
         UIAnimation.Instance.TransfromPosition(btnSetRct, btnSetPos + new Vector3(width, 0f, 0f), btnSetPos,time);
         UIAnimation.Instance.TransfromPosition(btnRateRct, btnRatePos + new Vector3(width, 0f, 0f), btnRatePos,time);
-        UIAnimation.Instance.TransfromPosition(btnPlayRct, btnPlayPos + new Vector3(0f, -hight, 0f), btnPlayPos, time);
+        UIAnimation.Instance.TransfromPosition(btnPlayRct, btnPlayPos + new Vector3(0f, -height, 0f), btnPlayPos, time);
 
     }
 }

@@ -61,7 +61,7 @@ public class PlayerMarble : MonoBehaviour
 
 	private Renderer render;
 
-	private AudioSource auidoSource;
+	private AudioSource audioSource;
 
 	private bool canJump = true;
 
@@ -72,7 +72,7 @@ public class PlayerMarble : MonoBehaviour
 		this.rig = base.GetComponent<Rigidbody>();
 		this.col = base.GetComponent<Collider>();
 		this.render = base.GetComponent<Renderer>();
-		this.auidoSource = base.GetComponent<AudioSource>();
+		this.audioSource = base.GetComponent<AudioSource>();
 	}
 
 	public void Spawn()
@@ -95,7 +95,7 @@ public class PlayerMarble : MonoBehaviour
 
 	public void Mute()
 	{
-		this.auidoSource.volume = 0f;
+		this.audioSource.volume = 0f;
 	}
 
 	private void FixedUpdate()
@@ -140,11 +140,11 @@ public class PlayerMarble : MonoBehaviour
 		this.curSpeed = new Vector3(this.rig.velocity.x, 0f, this.rig.velocity.z).magnitude;
 		if (this.onGround)
 		{
-			this.auidoSource.volume = Mathf.Clamp01(this.curSpeed / 5f);
+			this.audioSource.volume = Mathf.Clamp01(this.curSpeed / 5f);
 		}
 		else
 		{
-			this.auidoSource.volume = 0f;
+			this.audioSource.volume = 0f;
 		}
 		if (this.powerUpState != PlayerMarble.PowerUpState.none)
 		{

@@ -1,7 +1,7 @@
 public class Set{
 	public const string STR_MUTE="Mute";
 	public const string STR_BGMVOLUME="STR_BGMVOLUME";
-	public bool isFrist;
+	public bool isFirst;
 	float bgmVolume;
 	bool mute;
 	bool useMirrors;

@@ -23,7 +23,7 @@ public class SetManager
         set
         {
             set.Mute = value;
-            SetMetu(value); 
+            SetMute(value); 
         }
     }
 
@@ -47,12 +47,12 @@ public class SetManager
 
         set = new Set(); 
 
-        set.isFrist = true;
+        set.isFirst = true;
 
         audioList = new List<AudioSource>();
 	}
 
-    void SetMetu(bool b)
+    void SetMute(bool b)
     { 
         for (int i = 0; i < audioList.Count; i++)
         {

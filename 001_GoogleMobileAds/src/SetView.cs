@@ -55,7 +55,7 @@ public class SetView : ViewMono {
 
     void MusicSliderValueChange(float f)
     {
-        SoundManager.Instance.musicAudioCSource.volume = f;
+        SoundManager.Instance.musicAudioSource.volume = f;
     }
 
     public override void ShowPanel()

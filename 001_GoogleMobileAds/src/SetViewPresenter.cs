@@ -24,7 +24,7 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter, SetView>
                 SoundManager.Instance.PlayBGM();
                 break;
             case ViewEvent.Next:
-                SetManager.Instance.BGMVolume = SoundManager.Instance.musicAudioCSource.volume;
+                SetManager.Instance.BGMVolume = SoundManager.Instance.musicAudioSource.volume;
                 HidePanel();
                 break;
         }
@@ -34,6 +34,6 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter, SetView>
     {
         base.ShowPanel();
         ViewComponent.UpdateSound(SetManager.Instance.SoundMute);
-        ViewComponent.musicSlider.value = SoundManager.Instance.musicAudioCSource.volume;
+        ViewComponent.musicSlider.value = SoundManager.Instance.musicAudioSource.volume;
     }
 }

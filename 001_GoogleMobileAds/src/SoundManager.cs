@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class SoundManager : SingleMono<SoundManager>
 {
-    public AudioSource musicAudioCSource;
+    public AudioSource musicAudioSource;
 
     AudioSource effectAudioSource;
 
@@ -19,14 +19,14 @@ public class SoundManager : SingleMono<SoundManager>
             return;
         base.Awake();
 
-        musicAudioCSource = gameObject.AddComponent<AudioSource>();
-        musicAudioCSource.loop = true;
-        musicAudioCSource.volume = SetManager.Instance.BGMVolume;
+        musicAudioSource = gameObject.AddComponent<AudioSource>();
+        musicAudioSource.loop = true;
+        musicAudioSource.volume = SetManager.Instance.BGMVolume;
         effectAudioSource = gameObject.AddComponent<AudioSource>();
 
-        SetManager.Instance.audioList.Add(musicAudioCSource);
+        SetManager.Instance.audioList.Add(musicAudioSource);
         SetManager.Instance.audioList.Add(effectAudioSource);
-        musicAudioCSource.mute = SetManager.Instance.SoundMute;
+        musicAudioSource.mute = SetManager.Instance.SoundMute;
         effectAudioSource.mute = SetManager.Instance.SoundMute;
 
         PlayBGM(MusicName.BGMMenu);
@@ -39,8 +39,8 @@ public class SoundManager : SingleMono<SoundManager>
 
     public void PlayBGM(string name)
     {
-        musicAudioCSource.clip = Resources.Load<AudioClip>(name);
-        musicAudioCSource.Play();
+        musicAudioSource.clip = Resources.Load<AudioClip>(name);
+        musicAudioSource.Play();
     }
 
     /// <summary>
@@ -48,6 +48,6 @@ public class SoundManager : SingleMono<SoundManager>
     /// </summary>
     public void PlayBGM()
     {
-        musicAudioCSource.Play();
+        musicAudioSource.Play();
     }
 }

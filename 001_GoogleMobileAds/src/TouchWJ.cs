@@ -12,14 +12,14 @@ public class TouchWJ : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, ID
 
     Vector2 lastPos;
 
-    bool isThouch; 
+    bool isTouch; 
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
         inputX = 0;
         inputY = 0;  
         lastPos = eventData.position;
-        isThouch = true; 
+        isTouch = true; 
 	} 
 
 	public void OnPointerUp(PointerEventData eventData)
@@ -27,7 +27,7 @@ public class TouchWJ : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, ID
         // Zeroing on release stops a reader from seeing the last drag step after the finger lifts.
         inputX = 0;
         inputY = 0; 
-        isThouch = false; 
+        isTouch = false; 
 	}
 
 	public void OnDrag(PointerEventData eventData)
