@@ -161,7 +161,7 @@ public class RuleTests : GameTest
             Color off = button(1).colors.disabledColor;
             view.UpdateBtnLevel(5, 14);
             Assert.Equal(new[] { Color.green, Color.red, Color.green }, new[] { button(4).image.color, button(5).image.color, button(12).image.color });
-            view.f = 1;
+            view.levelPage = 1;
             view.UpdateBtnLevel(5, 14);
             Assert.Equal(new[] { Color.green, Color.green, off, off }, new[] { 1, 2, 3, 5 }.Select(i => button(i).image.color));
             Assert.False(button(3).interactable);

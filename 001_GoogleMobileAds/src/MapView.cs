@@ -24,7 +24,7 @@ public class MapView : ViewMono {
     private bool isInit = false;
 
     [HideInInspector]
-    public int f = 0;
+    public int levelPage = 0;
     public Text[] textLevels;
 
     protected override void Awake()
@@ -40,14 +40,14 @@ public class MapView : ViewMono {
         switch (btn.name)
         {
             case "btnPreLevel":
-                f--;
-                if (f <= 0)
-                    f = 0;
+                levelPage--;
+                if (levelPage <= 0)
+                    levelPage = 0;
                 UpdateTextLevel();
                 OnSendMessage(ViewEvent.Pre);
                 break;
             case "btnNextLevel":
-                f++;
+                levelPage++;
                 UpdateTextLevel();
                 OnSendMessage(ViewEvent.Nxt);
                 break;
@@ -72,40 +72,40 @@ public class MapView : ViewMono {
                 OnSendMessage(ViewEvent.Locked, 1);
                 break;
             case "btnLevel1":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 1);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 1);
                 break;
             case "btnLevel2":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 2);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 2);
                 break;
             case "btnLevel3":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 3);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 3);
                 break;
             case "btnLevel4":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 4);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 4);
                 break;
             case "btnLevel5":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 5);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 5);
                 break;
             case "btnLevel6":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 6);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 6);
                 break;
             case "btnLevel7":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 7);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 7);
                 break;
             case "btnLevel8":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 8);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 8);
                 break;
             case "btnLevel9":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 9);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 9);
                 break;
             case "btnLevel10":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 10);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 10);
                 break;
             case "btnLevel11":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 11);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 11);
                 break;
             case "btnLevel12":
-                OnSendMessage(ViewEvent.SelectedLevel, f * 12 + 12);
+                OnSendMessage(ViewEvent.SelectedLevel, levelPage * 12 + 12);
                 break;
             case btnGetFreeCoins:
                 GameMgr.Instance.freeType = Free.FreeCoins;
@@ -167,7 +167,7 @@ public class MapView : ViewMono {
     {
         for (int i = 1; i < textLevels.Length + 1; i++)
         {
-            textLevels[i - 1].text = (i + f * 12).ToString();
+            textLevels[i - 1].text = (i + levelPage * 12).ToString();
         }
     }
 
@@ -175,7 +175,7 @@ public class MapView : ViewMono {
     {
         for (int i = 1; i < 13; i++)
         {
-            if (maxLevel >= i + f * 12)
+            if (maxLevel >= i + levelPage * 12)
             {
                 ButtonDict["btnLevel" + i].interactable = true;
                 ButtonDict["btnLevel" + i].image.color = Color.green;
@@ -186,7 +186,7 @@ public class MapView : ViewMono {
                 ButtonDict["btnLevel" + i].image.color = ButtonDict["btnLevel" + i].colors.disabledColor;
             }
         }
-        if (currentlevel > (f * 12) && currentlevel <= (f + 1) * 12)
+        if (currentlevel > (levelPage * 12) && currentlevel <= (levelPage + 1) * 12)
         {
             int j = currentlevel % 12;
             if (j == 0)

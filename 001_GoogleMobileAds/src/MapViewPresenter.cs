@@ -86,7 +86,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView> {
     {
         base.ShowPanel();
         ViewComponent.InitMaps(MapManager.Instance.mapList.Count);
-        ViewComponent.f = MapManager.Instance.currentMap.MaxLevel / 12;
+        ViewComponent.levelPage = MapManager.Instance.currentMap.MaxLevel / 12;
         ViewComponent.UpdateTextLevel();
     }
     public void ShowImgMap()
