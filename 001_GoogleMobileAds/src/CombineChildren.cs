@@ -9,42 +9,42 @@ public class CombineChildren : MonoBehaviour
 
 	private void Start()
 	{
-		MeshFilter[] componentsInChildren = base.GetComponentsInChildren<MeshFilter>();
+		MeshFilter[] filters = base.GetComponentsInChildren<MeshFilter>();
 		Matrix4x4 matrix = base.transform.worldToLocalMatrix;
-		Hashtable hashtable = new Hashtable();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Hashtable instancesByMaterial = new Hashtable();
+		for (int i = 0; i < filters.Length; i++)
 		{
-			MeshFilter meshFilter = componentsInChildren[i];
-			Renderer component = componentsInChildren[i].GetComponent<Renderer>();
+			MeshFilter meshFilter = filters[i];
+			Renderer renderer = filters[i].GetComponent<Renderer>();
 			MeshCombineUtility.MeshInstance meshInstance = default(MeshCombineUtility.MeshInstance);
 			meshInstance.mesh = meshFilter.sharedMesh;
-			if (component != null && component.enabled && meshInstance.mesh != null)
+			if (renderer != null && renderer.enabled && meshInstance.mesh != null)
 			{
 				meshInstance.transform = matrix * meshFilter.transform.localToWorldMatrix;
-				Material[] sharedMaterials = component.sharedMaterials;
+				Material[] sharedMaterials = renderer.sharedMaterials;
 				for (int j = 0; j < sharedMaterials.Length; j++)
 				{
 					meshInstance.subMeshIndex = Math.Min(j, meshInstance.mesh.subMeshCount - 1);
-					ArrayList arrayList = (ArrayList)hashtable[sharedMaterials[j]];
-					if (arrayList != null)
+					ArrayList instances = (ArrayList)instancesByMaterial[sharedMaterials[j]];
+					if (instances != null)
 					{
-						arrayList.Add(meshInstance);
+						instances.Add(meshInstance);
 					}
 					else
 					{
-						arrayList = new ArrayList();
-						arrayList.Add(meshInstance);
-						hashtable.Add(sharedMaterials[j], arrayList);
+						instances = new ArrayList();
+						instances.Add(meshInstance);
+						instancesByMaterial.Add(sharedMaterials[j], instances);
 					}
 				}
-				component.enabled = false;
+				renderer.enabled = false;
 			}
 		}
-		foreach (DictionaryEntry dictionaryEntry in hashtable)
+		foreach (DictionaryEntry dictionaryEntry in instancesByMaterial)
 		{
-			ArrayList arrayList2 = (ArrayList)dictionaryEntry.Value;
-			MeshCombineUtility.MeshInstance[] combines = (MeshCombineUtility.MeshInstance[])arrayList2.ToArray(typeof(MeshCombineUtility.MeshInstance));
-			if (hashtable.Count == 1)
+			ArrayList instances = (ArrayList)dictionaryEntry.Value;
+			MeshCombineUtility.MeshInstance[] combines = (MeshCombineUtility.MeshInstance[])instances.ToArray(typeof(MeshCombineUtility.MeshInstance));
+			if (instancesByMaterial.Count == 1)
 			{
 				if (base.GetComponent(typeof(MeshFilter)) == null)
 				{
@@ -54,23 +54,23 @@ public class CombineChildren : MonoBehaviour
 				{
 					base.gameObject.AddComponent<MeshRenderer>();
 				}
-				MeshFilter meshFilter2 = (MeshFilter)base.GetComponent(typeof(MeshFilter));
-				meshFilter2.mesh = MeshCombineUtility.Combine(combines, this.generateTriangleStrips);
+				MeshFilter meshFilter = (MeshFilter)base.GetComponent(typeof(MeshFilter));
+				meshFilter.mesh = MeshCombineUtility.Combine(combines, this.generateTriangleStrips);
 				base.GetComponent<Renderer>().material = (Material)dictionaryEntry.Key;
 				base.GetComponent<Renderer>().enabled = true;
 			}
 			else
 			{
-				GameObject gameObject = new GameObject("Combined mesh");
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localScale = Vector3.one;
-				gameObject.transform.localRotation = Quaternion.identity;
-				gameObject.transform.localPosition = Vector3.zero;
-				gameObject.AddComponent(typeof(MeshFilter));
-				gameObject.AddComponent<MeshRenderer>();
-				gameObject.GetComponent<Renderer>().material = (Material)dictionaryEntry.Key;
-				MeshFilter meshFilter3 = (MeshFilter)gameObject.GetComponent(typeof(MeshFilter));
-				meshFilter3.mesh = MeshCombineUtility.Combine(combines, this.generateTriangleStrips);
+				GameObject combinedObject = new GameObject("Combined mesh");
+				combinedObject.transform.parent = base.transform;
+				combinedObject.transform.localScale = Vector3.one;
+				combinedObject.transform.localRotation = Quaternion.identity;
+				combinedObject.transform.localPosition = Vector3.zero;
+				combinedObject.AddComponent(typeof(MeshFilter));
+				combinedObject.AddComponent<MeshRenderer>();
+				combinedObject.GetComponent<Renderer>().material = (Material)dictionaryEntry.Key;
+				MeshFilter meshFilter = (MeshFilter)combinedObject.GetComponent(typeof(MeshFilter));
+				meshFilter.mesh = MeshCombineUtility.Combine(combines, this.generateTriangleStrips);
 			}
 		}
 	}

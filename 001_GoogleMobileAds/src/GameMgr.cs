@@ -91,14 +91,14 @@ public class GameMgr
         // Maps the level onto a spawn point, 1-based and cycling. With 4 points, level 5 gives 5 %
         // 4 = 1, which is point 0. Level 8 gives 0, which becomes 4, the last point. Level 0 also
         // picks the last point.
-        int num = MapManager.Instance.currentMap.CurrentLevel % GamePlay.Instance.SpawnPoint.Length;
+        int point = MapManager.Instance.currentMap.CurrentLevel % GamePlay.Instance.SpawnPoint.Length;
 
-        if(num == 0)
+        if(point == 0)
         {
-            num = GamePlay.Instance.SpawnPoint.Length;
+            point = GamePlay.Instance.SpawnPoint.Length;
         }
 
-        Transform tran = GamePlay.Instance.SpawnPoint[num - 1];
+        Transform tran = GamePlay.Instance.SpawnPoint[point - 1];
 
         // Every other spawn point is destroyed, leaving only the chosen level in the scene. The
         // array still holds references to the destroyed objects.

@@ -16,7 +16,7 @@ public class LaserBeam : MonoBehaviour
 
 	private void Update()
 	{
-		float num = (1f + Mathf.Sin(Time.time * this.speed)) * this.height / 2f;
-		base.transform.position = this.originalPosition + new Vector3(0f, num, 0f);
+		float yOffset = (1f + Mathf.Sin(Time.time * this.speed)) * this.height / 2f;
+		base.transform.position = this.originalPosition + new Vector3(0f, yOffset, 0f);
 	}
 }

@@ -31,7 +31,7 @@ public class LiftManager : MonoBehaviour
 
 	private bool hasMarble;
 
-	private Vector3 starP;
+	private Vector3 startPosition;
 
 	public Vector3 dir;
 
@@ -43,7 +43,7 @@ public class LiftManager : MonoBehaviour
 
 	public void Start()
 	{
-		this.starP = base.transform.position;
+		this.startPosition = base.transform.position;
 		this.originalAxis = this.startingAxis;
 		this.originalDir = this.startingDirection;
 		this.originalStart = this.startOnContact;
@@ -112,7 +112,7 @@ public class LiftManager : MonoBehaviour
 	{
 		this.canMove = false;
 		this.hasMarble = false;
-		base.transform.position = this.starP;
+		base.transform.position = this.startPosition;
 		this.startingAxis = this.originalAxis;
 		this.startingDirection = this.originalDir;
 		this.startOnContact = this.originalStart;

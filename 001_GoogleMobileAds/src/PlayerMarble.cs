@@ -288,8 +288,8 @@ public class PlayerMarble : MonoBehaviour
 		if (other.tag == "Checkpoint")
 		{
 			this.checkpointPos = other.transform;
-			Checkpoint component = other.GetComponent<Checkpoint>();
-			this.cameraManager.SetCheckpoint(component.newCamX, component.newCamY);
+			Checkpoint checkpoint = other.GetComponent<Checkpoint>();
+			this.cameraManager.SetCheckpoint(checkpoint.newCamX, checkpoint.newCamY);
 			if (this.canMove)
 			{
 				base.StartCoroutine(this.guiManager.DrawCheckpoint());
@@ -378,11 +378,11 @@ public class PlayerMarble : MonoBehaviour
 		yield break;
 	}
 
-	private IEnumerator NormalBounce(float val)
+	private IEnumerator NormalBounce(float drag)
 	{
 		yield return new WaitForSeconds(5f);
 		this.col.material.bounceCombine = PhysicMaterialCombine.Average;
-		this.rig.drag = val;
+		this.rig.drag = drag;
 		yield break;
 	}
 

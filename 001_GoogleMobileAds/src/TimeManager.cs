@@ -35,15 +35,15 @@ public class TimeManager : MonoBehaviour
 	public void Calibrate()
 	{
 		this.startingGameTime = this.gameTime;
-		float num = this.gameTime;
+		float remaining = this.gameTime;
 		this.minutes = 0;
 		this.seconds = 0;
-		while (num >= 60f)
+		while (remaining >= 60f)
 		{
 			this.minutes++;
-			num -= 60f;
+			remaining -= 60f;
 		}
-		this.seconds = Mathf.CeilToInt(num);
+		this.seconds = Mathf.CeilToInt(remaining);
 		if (this.minutes < 10)
 		{
 			this.minutesS = "0" + this.minutes.ToString();
@@ -69,15 +69,15 @@ public class TimeManager : MonoBehaviour
 		if (this.canCount)
 		{
 			this.gameTime = Mathf.RoundToInt(this.startTime - Time.time + this.pauseTime);
-			float num = this.gameTime;
+			float remaining = this.gameTime;
 			this.minutes = 0;
 			this.seconds = 0;
-			while (num >= 60f)
+			while (remaining >= 60f)
 			{
 				this.minutes++;
-				num -= 60f;
+				remaining -= 60f;
 			}
-			this.seconds = Mathf.CeilToInt(num);
+			this.seconds = Mathf.CeilToInt(remaining);
 			if (this.minutes < 10)
 			{
 				this.minutesS = "0" + this.minutes.ToString();

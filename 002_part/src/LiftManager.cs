@@ -25,7 +25,7 @@ public class LiftManager : MonoBehaviour {
 	private bool canMove;
 	private bool hasMarble;
 	
-	private Vector3 starP;
+	private Vector3 startPosition;
 	
 	private Vector3 dir;
 	
@@ -34,7 +34,7 @@ public class LiftManager : MonoBehaviour {
 	private bool originalStart;
 	
 	public void Start () {
-		starP=transform.position;
+		startPosition=transform.position;
 		originalAxis=startingAxis;
 		originalDir=startingDirection;
 		originalStart=startOnContact;
@@ -99,7 +99,7 @@ public class LiftManager : MonoBehaviour {
 	
 	public void Reset (){
 		canMove=false;
-		transform.position=starP;
+		transform.position=startPosition;
 		startingAxis=originalAxis;
 		startingDirection=originalDir;
 		startOnContact=originalStart;
