@@ -6,7 +6,7 @@ public class LaserBeam : MonoBehaviour
 
 	public float speed = 2f;
 
-	private Vector3 originalPosition = new Vector3(0f, 0f, 0f);
+	private Vector3 originalPosition = Vector3.zero;
 
 	private void Start()
 	{

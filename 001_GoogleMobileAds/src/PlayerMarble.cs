@@ -47,11 +47,11 @@ public class PlayerMarble : MonoBehaviour
 
 	private float curSpeed;
 
-	private Vector3 camForward = new Vector3(0f, 0f, 0f);
+	private Vector3 camForward = Vector3.zero;
 
 	private Vector3 velocity;
 
-	private Vector3 dir = new Vector3(0f, 0f, 0f);
+	private Vector3 dir = Vector3.zero;
 
 	private RaycastHit hit;
 
@@ -223,7 +223,7 @@ public class PlayerMarble : MonoBehaviour
 				SoundManager.Instance.PlayAudio("Laser Explosion");
 				this.canMove = false;
 				this.cameraManager.DisableOrbit();
-				this.rig.velocity = new Vector3(0f, 0f, 0f);
+				this.rig.velocity = Vector3.zero;
 				this.rig.useGravity = false;
 				base.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 				UnityEngine.Object.Instantiate(this.laserParticle, base.transform.position, base.transform.rotation);

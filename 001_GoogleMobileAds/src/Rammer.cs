@@ -10,7 +10,7 @@ public class Rammer : MonoBehaviour
 
 	public float distance = 1f;
 
-	private Vector3 originalPos = new Vector3(0f, 0f, 0f);
+	private Vector3 originalPos = Vector3.zero;
 
 	private float lastOffset;
 

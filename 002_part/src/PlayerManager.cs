@@ -71,7 +71,7 @@ public class PlayerManager : MonoBehaviour {
 		GetComponent<Renderer>().enabled = false;
 		canMove = false;
 		GetComponent<Rigidbody>().useGravity = false;
-		GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+		GetComponent<Rigidbody>().velocity = Vector3.zero;
 		
 		if (hasCheckpoint)
 			transform.position = checkpointPos.position;
@@ -237,7 +237,7 @@ public class PlayerManager : MonoBehaviour {
 				audioManager.PlayAudio(6);
 				canMove = false;
 				cameraManager.DisableOrbit();
-				GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+				GetComponent<Rigidbody>().velocity = Vector3.zero;
 				GetComponent<Rigidbody>().useGravity = false;
 				transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 				Instantiate(laserParticle, transform.position, transform.rotation);
@@ -324,7 +324,7 @@ public class PlayerManager : MonoBehaviour {
 			guiManager.InFinish();
 			canMove = false;
 			GetComponent<Rigidbody>().useGravity = false;
-			GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
 			yield return new WaitForSeconds(2.5f);
 			StartCoroutine(ReScale(transform, new Vector3(0.01f, 0.01f, 0.01f), 1.5f));
 			StartCoroutine(ScaleProjection(shadowProjector, 0.1f, 1.5f));
