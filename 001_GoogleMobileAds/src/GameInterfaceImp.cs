@@ -15,7 +15,7 @@ public class GameInterfaceImp : GameInterface
         {
             if (SceneManager.GetActiveScene().name != "Garage")
             {
-                ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel();
+                OverViewPresenter.Instance.HidePanel();
                 GameMgr.Instance.ContinueGame();
             }
         }
@@ -25,7 +25,7 @@ public class GameInterfaceImp : GameInterface
             if (SceneManager.GetActiveScene().name == "Garage")
             {
                 PlayerManager.Instance.player.Coins += coins;
-                ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + coins + " Coins.");
+                TipViewPresenter.Instance.UpdateTipMessage("Got " + coins + " Coins.");
             }
         }
 

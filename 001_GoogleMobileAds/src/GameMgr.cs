@@ -125,7 +125,7 @@ public class GameMgr
         CameraManager manager = go.transform.FindChild("Camera").GetComponent<CameraManager>();
         // The camera takes its touch input from the game view and its finish position from the
         // level.
-        manager.touch = ViewPresenterMono<GameViewPresenter, GameView>.Instance.ViewComponent.touch;
+        manager.touch = GameViewPresenter.Instance.ViewComponent.touch;
         manager.finishPos = info.CamPos;
 
         SoundManager.Instance.PlayBGM("BGMGame");
@@ -163,15 +163,15 @@ public class GameMgr
 
         if (isWin)
         {
-            ViewPresenterMono<GameViewPresenter, GameView>.Instance.HidePanel();
-            ViewPresenterMono<OverViewPresenter, OverView>.Instance.ShowPanel();
-            ViewPresenterMono<OverViewPresenter, OverView>.Instance.ViewComponent.Show(true);
+            GameViewPresenter.Instance.HidePanel();
+            OverViewPresenter.Instance.ShowPanel();
+            OverViewPresenter.Instance.ViewComponent.Show(true);
         }
         else
         {
-            ViewPresenterMono<GameViewPresenter, GameView>.Instance.HidePanel();
-            ViewPresenterMono<OverViewPresenter, OverView>.Instance.ShowPanel();
-            ViewPresenterMono<OverViewPresenter, OverView>.Instance.ViewComponent.Show(false);
+            GameViewPresenter.Instance.HidePanel();
+            OverViewPresenter.Instance.ShowPanel();
+            OverViewPresenter.Instance.ViewComponent.Show(false);
         }
 	}
 
@@ -196,7 +196,7 @@ public class GameMgr
                 time--;
                 timer = 1;
 
-                ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateTime(time);
+                GameInfoViewPresenter.Instance.UpdateTime(time);
 
                 // TimeOver runs on every tick at or below zero, not only once, because time keeps
                 // falling.
@@ -217,7 +217,7 @@ public class GameMgr
                 time++;
                 timer--;
 
-                ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateTime(time);
+                GameInfoViewPresenter.Instance.UpdateTime(time);
             }
         }
 	}

@@ -30,7 +30,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView> {
                 else
                 {
                     HidePanel();
-                    ViewPresenterMono<MenuViewPresenter, MenuView>.Instance.ShowPanel();
+                    MenuViewPresenter.Instance.ShowPanel();
                 }    
                 break;
 
@@ -67,7 +67,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView> {
             ViewComponent.UpdateImgLocked(i, MapManager.Instance.mapList[i].Locked);
         }else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
 
@@ -75,7 +75,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView> {
     {
         if (MapManager.Instance.mapList[i].Locked)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("UnLocked");
+            TipViewPresenter.Instance.UpdateTipMessage("UnLocked");
         }else
         {
             MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
