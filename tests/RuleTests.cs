@@ -1,4 +1,4 @@
-// The rules that the jobs rest on, called on the game's classes directly or reached through a session.
+// The rules that the features rest on, called on the game's classes directly or reached through a session.
 using System;
 using System.Linq;
 using UnityEngine;

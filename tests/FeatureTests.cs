@@ -1,4 +1,4 @@
-// One short test a job, played through the example's scenes and session driver.
+// One short test per feature of the game, played through the example's scenes and session driver.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
     [Fact]
     public void StartOpensTheMenuWithItsMusic()
