@@ -66,8 +66,8 @@ public class MenuView : ViewMono
                 break;
             case btnPlay:
                 btnPlayPos = btnPlayRct.localPosition;
-                UIAnimation.Instance.TransfromPosition(btnPlayRct, btnPlayPos, btnPlayPos + new Vector3(0f, 20f, 0f), 0.1f);
-                UIAnimation.Instance.TransfromPosition(btnPlayRct, btnPlayPos, btnPlayPos + new Vector3(200f, 0f, 0f), 0.2f, 0.1f);
+                UIAnimation.Instance.TransformPosition(btnPlayRct, btnPlayPos, btnPlayPos + new Vector3(0f, 20f, 0f), 0.1f);
+                UIAnimation.Instance.TransformPosition(btnPlayRct, btnPlayPos, btnPlayPos + new Vector3(200f, 0f, 0f), 0.2f, 0.1f);
 
                 StartCoroutine(Play());
 
@@ -108,12 +108,12 @@ public class MenuView : ViewMono
         float width =Screen.width / 2;
         float height = Screen.height / 2;
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(btnExitRct, btnExitPos + new Vector3(-width, 0f, 0f), btnExitPos, time);
-        UIAnimation.Instance.TransfromPosition(btnMoreRct, btnMorePos + new Vector3(-width, 0f, 0f), btnMorePos,time);
-        UIAnimation.Instance.TransfromPosition(btnShareRct, btnSharePos + new Vector3(-width, 0f, 0f), btnSharePos,time);
-        UIAnimation.Instance.TransfromPosition(btnSetRct, btnSetPos + new Vector3(width, 0f, 0f), btnSetPos,time);
-        UIAnimation.Instance.TransfromPosition(btnRateRct, btnRatePos + new Vector3(width, 0f, 0f), btnRatePos,time);
-        UIAnimation.Instance.TransfromPosition(btnPlayRct, btnPlayPos + new Vector3(0f, -height, 0f), btnPlayPos, time);
+        UIAnimation.Instance.TransformPosition(btnExitRct, btnExitPos + new Vector3(-width, 0f, 0f), btnExitPos, time);
+        UIAnimation.Instance.TransformPosition(btnMoreRct, btnMorePos + new Vector3(-width, 0f, 0f), btnMorePos,time);
+        UIAnimation.Instance.TransformPosition(btnShareRct, btnSharePos + new Vector3(-width, 0f, 0f), btnSharePos,time);
+        UIAnimation.Instance.TransformPosition(btnSetRct, btnSetPos + new Vector3(width, 0f, 0f), btnSetPos,time);
+        UIAnimation.Instance.TransformPosition(btnRateRct, btnRatePos + new Vector3(width, 0f, 0f), btnRatePos,time);
+        UIAnimation.Instance.TransformPosition(btnPlayRct, btnPlayPos + new Vector3(0f, -height, 0f), btnPlayPos, time);
 
     }
 }

@@ -60,11 +60,11 @@ public class SetView : ViewMono {
 
     public override void ShowPanel()
     {
-        UIAnimation.Instance.TransfromPosition(ViewObject.GetComponent<RectTransform>(), hidePos, showPos,0.3f);
+        UIAnimation.Instance.TransformPosition(ViewObject.GetComponent<RectTransform>(), hidePos, showPos,0.3f);
     }
     public override void HidePanel()
     {
-        UIAnimation.Instance.TransfromPosition(ViewObject.GetComponent<RectTransform>(), showPos, hidePos, 0.3f);
+        UIAnimation.Instance.TransformPosition(ViewObject.GetComponent<RectTransform>(), showPos, hidePos, 0.3f);
         Invoke("Hide", 0.4f);
         
     }

@@ -16,13 +16,13 @@ public class UIAnimation : MonoBehaviour {
 	public void TransFontSize(Text txt,float from,float to,float time,float waitTime=0){
 		StartCoroutine(TransSize(txt,from,to,time,waitTime));
 	}
-	public void TransfromPosition(RectTransform rct,Vector3 from,Vector3 to,float time,float waitTime=0){
+	public void TransformPosition(RectTransform rct,Vector3 from,Vector3 to,float time,float waitTime=0){
 		StartCoroutine(TransPos(rct,from,to,time,waitTime));
 	}
-	public void TransfromColor(Image img,Color from,Color to,float time,float waitTime=0){
+	public void TransformColor(Image img,Color from,Color to,float time,float waitTime=0){
 		StartCoroutine(TransColor(img,from,to,time,waitTime));
 	}
-	public void TransfromScale(RectTransform rct,Vector3 from,Vector3 to,float time,float waitTime=0){
+	public void TransformScale(RectTransform rct,Vector3 from,Vector3 to,float time,float waitTime=0){
 		StartCoroutine(TransScale(rct,from,to,time,waitTime));
 	}
 	IEnumerator TransSize(Text txt,float from,float to,float t,float waitTime){
