@@ -62,7 +62,7 @@ public class GameInfoView : ViewMono {
 		}
 	}
 
-	public void ShowTimeOrDisantce(bool b){
+	public void ShowTimeOrDistance(bool b){
 		ImgDict["imgTime"].gameObject.SetActive(b);
 	}
 

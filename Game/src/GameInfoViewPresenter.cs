@@ -35,9 +35,9 @@ public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, Ga
     {
         ViewComponent.Time = t;
     }
-    public void ShowTimeOrDisantce(bool b)
+    public void ShowTimeOrDistance(bool b)
     {
-        ViewComponent.ShowTimeOrDisantce(b);
+        ViewComponent.ShowTimeOrDistance(b);
     }
     public void SetImgColorBgColor(Color c)
     {
